@@ -533,8 +533,9 @@ public class LevelManagers : MonoBehaviour
 	public void rate_us()
 	{
 		Application.OpenURL("https://play.google.com/store/apps/details?id=com.example.game");
-		// Invoke uses scaled time, so if timeScale is 0 when this is called, the complete dialogue
-		// never comes back.
+		// As in Later, time runs again so that this scaled-time Invoke can fire after the complete
+		// dialogue froze it.
+		Time.timeScale = 1;
 		Invoke("levelcomoletedilaouge", 2f);
 	}
 	public void Later()

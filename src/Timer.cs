@@ -110,6 +110,8 @@ public class Timer : MonoBehaviour {
 
 	public void revive()
 	{
+	// A countdown stopped by RewardedVideoDialogueShow is still waiting; end it so only one runs.
+	StopAllCoroutines();
 	Start();
 	}
 	
