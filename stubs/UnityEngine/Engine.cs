@@ -145,7 +145,7 @@ namespace UnityEngine.UI
 {
     public class Image : Behaviour
     {
-        public float fillAmount = 1;
+        public float fillAmount { get; set; } = 1;
     }
 
     public class Text : Behaviour
