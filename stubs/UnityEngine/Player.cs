@@ -66,7 +66,7 @@ namespace UnityEngine
             frame++;
             realtime += FrameTime;
             time += FrameTime * Time.timeScale;
-            var all = Tree(roots).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+            var all = roots.ToList().SelectMany(Scripts).ToList();
             foreach (var b in all)
                 if (Live(b) && !b.started) { b.started = true; Send(b, "Start"); }
             foreach (var b in all)
@@ -135,12 +135,14 @@ namespace UnityEngine
         internal static IEnumerable<GameObject> Objects() { return Tree(roots).Where(g => g.activeInHierarchy); }
         internal static IEnumerable<Component> Components() { return Objects().SelectMany(g => g.components); }
 
+        static IEnumerable<MonoBehaviour> Scripts(GameObject go) { return Tree(go).SelectMany(g => g.components.OfType<MonoBehaviour>()); }
+
         static bool Live(MonoBehaviour b) { return b.awake && b.enabled && b.gameObject.activeInHierarchy; }
 
         /// <summary>Awake once and OnEnable on each enabled script of the active part of go; onlyNew skips those awake already.</summary>
         internal static void Wake(GameObject go, bool onlyNew)
         {
-            foreach (var b in Tree(go).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
+            foreach (var b in Scripts(go).ToList())
             {
                 if (!b.gameObject.activeInHierarchy || (onlyNew && b.awake)) continue;
                 if (!b.awake) { b.awake = true; Send(b, "Awake"); }
