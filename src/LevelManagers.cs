@@ -339,7 +339,7 @@ public class LevelManagers : MonoBehaviour
 	public void Pause()
 	{
 	    // The pause panel appears at once, but time only stops 1.5 seconds later in PauseDelay, so
-	    // scaled Invokes still run during that gap.
+	    // scaled Invokes still run during that gap; Resume cancels it when it comes first.
 	    UIData._Instance.ShowAd("show");
 		CarSoundon.gameObject.GetComponent<PoliceLights>().activeLight = false;
 		Pause_Dialouge_Box.SetActive(true);
@@ -359,6 +359,7 @@ public class LevelManagers : MonoBehaviour
 	public void Resume()
 	{
 		CarSoundon.gameObject.GetComponent<PoliceLights>().activeLight = true;
+		CancelInvoke("PauseDelay");
 		Time.timeScale = 1;
 		Pause_Dialouge_Box.SetActive(false);
 	}

@@ -148,6 +148,8 @@ public class MissionTests : GameTest
         Type("click LevelManagers Resume");
         Assert.Equal(1, Time.timeScale);
         Assert.False(Shown("Pause_Dialouge_Box"));
+        Type("click LevelManagers Pause", "wait 1", "click LevelManagers Resume", "wait 1");
+        Assert.Equal(1, Time.timeScale);
 
         Type("click LevelManagers RobotKillCount 2", "click LevelManagers Restart");
         Assert.Equal("0/3", TextOf("Level-3Text"));

@@ -99,6 +99,8 @@ namespace UnityEngine
     {
         internal bool awake, started;
         public void Invoke(string methodName, float time) { Player.Invoke(this, methodName, time); }
+        public void CancelInvoke(string methodName) { Player.CancelInvoke(this, methodName); }
+        public bool IsInvoking(string methodName) { return Player.IsInvoking(this, methodName); }
         public void StartCoroutine(IEnumerator routine) { Player.StartCoroutine(this, routine); }
         public void StopAllCoroutines() { Player.StopCoroutines(this); }
         public static void print(object message) { Console.WriteLine(message); }

@@ -180,6 +180,10 @@ namespace UnityEngine
             invokes.Add(new Pending { owner = owner, method = method, due = time + delay });
         }
 
+        internal static void CancelInvoke(MonoBehaviour owner, string method) { invokes.RemoveAll(i => i.owner == owner && i.method == method); }
+
+        internal static bool IsInvoking(MonoBehaviour owner, string method) { return invokes.Any(i => i.owner == owner && i.method == method); }
+
         internal static void StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             var r = new Pending { owner = owner, routine = routine };
