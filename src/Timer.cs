@@ -45,14 +45,14 @@ public class Timer : MonoBehaviour {
     public void CountDown()
     {
 
-        // When seconds reach 0 a minute is borrowed and seconds reset to 60, then decremented to
-        // 59 below, e.g. 2:00 becomes 1:59.
-        if (this.Seconds <= 0)
+        // When seconds reach 0 and a minute is left, it is borrowed and seconds reset to 60, then
+        // decremented to 59 below, e.g. 2:00 becomes 1:59; a tick at 0:00 stays there.
+        if (this.Seconds <= 0 && this.Minutes > 0)
         {
             MinusMinute();
             Seconds = 60.0f;
         }
-        if (Minutes >= 0)
+        if (Seconds > 0)
         {
             MinusSeconds();
         }

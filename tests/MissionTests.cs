@@ -101,6 +101,15 @@ public class MissionTests : GameTest
     }
 
     [Fact]
+    public void StoppedTimerFailsLevelOnNextTick()
+    {
+        Mission(1);
+        Type("wait 3", "click Level1 StopTimer", "wait 1");
+        Assert.Equal("0:00", TextOf("TimerText"));
+        Assert.True(Shown("Levelfield"));
+    }
+
+    [Fact]
     public void WatchingVideoRestartsLevelTime()
     {
         Mission(3);
