@@ -47,6 +47,10 @@ public class RobotSelection : MonoBehaviour {
 
                 }
             }
+            foreach (MeshRenderer m in meshes)
+            {
+                m.material.mainTexture = textures[0];
+            }
 
         }
         else if (value == 1)

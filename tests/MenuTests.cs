@@ -54,6 +54,8 @@ public class MenuTests : GameTest
         Type("click Object002 closeshiyongsure");
         Assert.False(Shown("shiyongsurepanel"));
         Assert.True(Shown("robot") && Shown("car"));
+        Type("click GameObject22 changeTexture 0");
+        Assert.Equal("Colour0", TextureOf("GameObject22Part1"));
     }
 
     [Fact]
