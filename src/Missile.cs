@@ -51,12 +51,12 @@ public AudioClip Missilesound;
             fire = true;
 
             GameObject bullet = (GameObject)Instantiate(BulletPrefeb, Fireside.transform.position, Fireside.transform.rotation);
-
-            // The muzzle image is hidden after 0.1 s and the smoke after 0.5 s, so rapid presses
-            // re-show them before the earlier Invokes fire.
-            Invoke("imgfalse", 0.1f);
-            Invoke("smoke", 0.5f);
         }
+
+        // The muzzle image is hidden after 0.1 s and the smoke after 0.5 s, so rapid presses
+        // re-show them before the earlier Invokes fire.
+        Invoke("imgfalse", 0.1f);
+        Invoke("smoke", 0.5f);
     }
 
 

@@ -57,7 +57,9 @@ public class RobotConvert : MonoBehaviour
     public void OnclickCar()
     {
         // value 0 means car mode and 1 means robot mode; each click switches to the other and
-        // flips the flag.
+        // flips the flag, once the 2 s transform of the last click has ended.
+        if (IsInvoking("CarChnageRobot") || IsInvoking("RobotChnage"))
+            return;
         if (value == 0)
         {
             Invoke("InnerRobotTrue",2.0f);
