@@ -50,7 +50,7 @@ public AudioClip Missilesound;
             c = c + 1;
             fire = true;
 
-            GameObject bullet = (GameObject)Instantiate(BulletPrefeb, Fireside.transform.position, Fireside.transform.rotation);
+            Instantiate(BulletPrefeb, Fireside.transform.position, Fireside.transform.rotation);
         }
 
         // The muzzle image is hidden after 0.1 s and the smoke after 0.5 s, so rapid presses

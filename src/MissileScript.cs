@@ -34,7 +34,7 @@ public class MissileScript : MonoBehaviour {
 
             // The explosion effect is loaded from Resources by name and removed 4 s later,
             // independent of the missile's own lifetime.
-            GameObject ps = (GameObject)Instantiate(Resources.Load("123", typeof(GameObject))) as GameObject;
+            GameObject ps = (GameObject)Instantiate(Resources.Load("123", typeof(GameObject)));
            
             ps.transform.position = col.gameObject.transform.position;
             Destroy(ps, 4.0f);
@@ -48,7 +48,7 @@ public class MissileScript : MonoBehaviour {
 
                                 MissileS.PlayOneShot(MissileExplosion);
 
-            GameObject bomb = (GameObject)Instantiate(Resources.Load("123", typeof(GameObject))) as GameObject;
+            GameObject bomb = (GameObject)Instantiate(Resources.Load("123", typeof(GameObject)));
          bomb.transform.position = this.gameObject.transform.position;
             Destroy(bomb, 4.0f);
 

@@ -43,7 +43,7 @@ public class RobotSelection : MonoBehaviour {
                 // index error.
                 for (int i = 0; i < 80; i++)
                 {
-                    this.gameObject.GetComponent<SkinnedMeshRenderer>().materials[i].mainTexture = textures[(int)0];
+                    this.gameObject.GetComponent<SkinnedMeshRenderer>().materials[i].mainTexture = textures[0];
 
                 }
             }
@@ -132,7 +132,7 @@ public class RobotSelection : MonoBehaviour {
             {
                 for (int i = 0; i < 80; i++)
                 {
-                    this.gameObject.GetComponent<SkinnedMeshRenderer>().materials[i].mainTexture = textures[(int)1];
+                    this.gameObject.GetComponent<SkinnedMeshRenderer>().materials[i].mainTexture = textures[1];
 
 
                 }
@@ -146,7 +146,7 @@ public class RobotSelection : MonoBehaviour {
             {
                 for (int i = 0; i < 80; i++)
                 {
-                    this.gameObject.GetComponent<SkinnedMeshRenderer>().materials[i].mainTexture = textures[(int)2];
+                    this.gameObject.GetComponent<SkinnedMeshRenderer>().materials[i].mainTexture = textures[2];
 
 
                 }
@@ -159,7 +159,7 @@ public class RobotSelection : MonoBehaviour {
             {
                 for (int i = 0; i < 80; i++)
                 {
-                    this.gameObject.GetComponent<SkinnedMeshRenderer>().materials[i].mainTexture = textures[(int)3];
+                    this.gameObject.GetComponent<SkinnedMeshRenderer>().materials[i].mainTexture = textures[3];
 
 
                 }
