@@ -18,10 +18,10 @@ public class LevelManagers : MonoBehaviour
 	public Image reviveTimeBar;
 	public GameObject RewardedTimerVideoDialogue;
 	public GameObject NoVideoAvailableDialogue;
-	private int value1;
+	private int lightsOff;
 	public GameObject CarSoundon;
 	public GameObject CarFPS;
-	RobotConvert rb;
+	RobotConvert robotConvert;
 	public GameObject L2_Enemy;
 	public GameObject L3_Enemy;
 	public GameObject L4_Enemy;
@@ -61,12 +61,12 @@ public class LevelManagers : MonoBehaviour
 	private MeshRenderer[] meshes;
 	public Texture[] textures;
 	private GameObject Cars;
-	private GameObject Levelss;
-	private Timer tc;
+	private GameObject activeLevel;
+	private Timer timer;
 	void Start()
 	{
 
-		rb = FindObjectOfType<RobotConvert>();
+		robotConvert = FindObjectOfType<RobotConvert>();
 		Count = 0;
 	}
 
@@ -425,8 +425,8 @@ public class LevelManagers : MonoBehaviour
 	/// </summary>
 	public void RewardedVideoDialogueShow(string check)
 	{
-		Levelss = GameObject.FindGameObjectWithTag("LevelL");
-		Levelss.gameObject.GetComponent<Timer>().enabled = false;
+		activeLevel = GameObject.FindGameObjectWithTag("LevelL");
+		activeLevel.gameObject.GetComponent<Timer>().enabled = false;
 		Time.timeScale = 0;
 	}
 
@@ -437,77 +437,77 @@ public class LevelManagers : MonoBehaviour
 	public void AfterTimerWatchVideo()
 	{
 		reviveTimeBar.fillAmount = 1;
-		tc = FindObjectOfType<Timer>();
+		timer = FindObjectOfType<Timer>();
 		Time.timeScale = 1;
-		Levelss = GameObject.FindGameObjectWithTag("LevelL");
+		activeLevel = GameObject.FindGameObjectWithTag("LevelL");
 		RewardedTimerVideoDialogue.SetActive(false);
-		Levelss.gameObject.GetComponent<Timer>().enabled = true;
+		activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 		// revive runs before the switch, so the Minutes and Seconds set below overwrite any time
 		// revive sets.
-		tc.revive();
+		timer.revive();
 		switch (uservalue)
 		{
 			case 1:
 				print("350----vbosdho");
 				Time.timeScale = 1;
-				tc.Minutes = 1;
-				tc.Seconds = 30;
+				timer.Minutes = 1;
+				timer.Seconds = 30;
 
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 2:
-				tc.Minutes = 1;
-				tc.Seconds = 30;
+				timer.Minutes = 1;
+				timer.Seconds = 30;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 3:
-				tc.Minutes = 2;
-				tc.Seconds = 0;
+				timer.Minutes = 2;
+				timer.Seconds = 0;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 4:
-				tc.Minutes = 2;
-				tc.Seconds = 0;
+				timer.Minutes = 2;
+				timer.Seconds = 0;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 5:
-				tc.Minutes = 2;
-				tc.Seconds = 30;
+				timer.Minutes = 2;
+				timer.Seconds = 30;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 6:
-				tc.Minutes = 3;
-				tc.Seconds = 0;
+				timer.Minutes = 3;
+				timer.Seconds = 0;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 7:
-				tc.Minutes = 3;
-				tc.Seconds = 30;
+				timer.Minutes = 3;
+				timer.Seconds = 30;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 8:
-				tc.Minutes = 4;
-				tc.Seconds = 0;
+				timer.Minutes = 4;
+				timer.Seconds = 0;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 9:
-				tc.Minutes = 4;
-				tc.Seconds = 30;
+				timer.Minutes = 4;
+				timer.Seconds = 30;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 			case 10:
-				tc.Minutes = 5;
-				tc.Seconds = 0;
+				timer.Minutes = 5;
+				timer.Seconds = 0;
 				Time.timeScale = 1;
-				Levelss.gameObject.GetComponent<Timer>().enabled = true;
+				activeLevel.gameObject.GetComponent<Timer>().enabled = true;
 				break;
 		}
 	}
@@ -636,19 +636,19 @@ public class LevelManagers : MonoBehaviour
 		walkRobot.SetActive(false);
 	}
 	/// <summary>
-	/// value1 flips between 0 and 1, so each call inverts the police lights starting from off.
+	/// lightsOff flips between 0 and 1, so each call inverts the police lights starting from off.
 	/// </summary>
 	public void CarSoundOn()
 	{
-		if (value1 == 0)
+		if (lightsOff == 0)
 		{
 			CarSoundon.gameObject.GetComponent<PoliceLights>().activeLight = false;
-			value1 = 1;
+			lightsOff = 1;
 		}
 		else
 		{
 			CarSoundon.gameObject.GetComponent<PoliceLights>().activeLight = true;
-			value1 = 0;
+			lightsOff = 0;
 		}
 	}
 }
