@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class RobotConvert : MonoBehaviour
 {
 
-    private int value;
+    private int mode;
     public GameObject InnerRobot_third;
     public GameObject CaRFPS;
     public GameObject Fpsplayer;
@@ -33,7 +33,7 @@ public class RobotConvert : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        value = 0;
+        mode = 0;
     }
 
 	// Update is called once per frame
@@ -56,11 +56,11 @@ public class RobotConvert : MonoBehaviour
 
     public void OnclickCar()
     {
-        // value 0 means car mode and 1 means robot mode; each click switches to the other and
+        // mode 0 means car mode and 1 means robot mode; each click switches to the other and
         // flips the flag, once the 2 s transform of the last click has ended.
         if (IsInvoking("CarChnageRobot") || IsInvoking("RobotChnage"))
             return;
-        if (value == 0)
+        if (mode == 0)
         {
             Invoke("InnerRobotTrue",2.0f);
             fade.SetActive(true);
@@ -76,9 +76,9 @@ public class RobotConvert : MonoBehaviour
             // The 2 s delay matches the InnerRobotTrue Invoke and lets the animation finish before
             // the walking robot takes over.
             Invoke("CarChnageRobot", 2f);
-            value = 1;
+            mode = 1;
         }
-        else if (value == 1)
+        else if (mode == 1)
         {
             InnerRobot_third.SetActive(false);
             fade.SetActive(true);
@@ -92,7 +92,7 @@ public class RobotConvert : MonoBehaviour
 
             vc.transform.position = robotlocation;
 
-            value = 0;
+            mode = 0;
 
         }
        
