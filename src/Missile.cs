@@ -22,7 +22,7 @@ public AudioClip Missilesound;
  
 	
 	
-    int c;
+    int shotCount;
 	
 	
 	
@@ -33,7 +33,7 @@ public AudioClip Missilesound;
 
 
         EText = GameObject.FindGameObjectWithTag("Count");
-        c = 0;
+        shotCount = 0;
         fire = false;
     }
 
@@ -45,9 +45,9 @@ public AudioClip Missilesound;
         img.gameObject.SetActive(true);
         // At most 1000 shots are spawned per instance; after that the sound, smoke and flash still
         // play but no missile is created.
-        if (c < 1000)
+        if (shotCount < 1000)
         {
-            c = c + 1;
+            shotCount = shotCount + 1;
             fire = true;
 
             Instantiate(BulletPrefeb, Fireside.transform.position, Fireside.transform.rotation);
