@@ -9,7 +9,7 @@ public class RobotTextureChange : MonoBehaviour {
 
     public Texture[] textures;
     SkinnedMeshRenderer skinedMesh;
-    MeshRenderer[] rendrer;
+    MeshRenderer[] renderers;
     int value;
     // Use this for initialization
     void Start () {
@@ -58,8 +58,8 @@ public class RobotTextureChange : MonoBehaviour {
 
         if (this.gameObject.transform.name == "Group001")
         {
-            rendrer = this.gameObject.GetComponentsInChildren<MeshRenderer>();
-            foreach (MeshRenderer m in rendrer)
+            renderers = this.gameObject.GetComponentsInChildren<MeshRenderer>();
+            foreach (MeshRenderer m in renderers)
             {
                 
                 m.material.mainTexture = textures[value];
@@ -67,8 +67,8 @@ public class RobotTextureChange : MonoBehaviour {
         }
         if (this.gameObject.transform.name == "Group001")
         {
-            rendrer = this.gameObject.GetComponentsInChildren<MeshRenderer>();
-            foreach (MeshRenderer m in rendrer)
+            renderers = this.gameObject.GetComponentsInChildren<MeshRenderer>();
+            foreach (MeshRenderer m in renderers)
             {
               
 
